@@ -72,6 +72,7 @@ public class finalControoler : MonoBehaviour
 
 	public void Rate ()
 	{
+		TsAdsManager.RateUs ();
 	}
 
 	public void ShowExitBox ()

@@ -183,7 +183,7 @@ public class vendingController : MonoBehaviour
 	}
 
 	public void Rate(){
-
+		TsAdsManager.RateUs();
 	}
 
 }
