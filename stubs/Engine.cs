@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        public const float DeltaTime = 1f / 60f;
+        internal const float DeltaTime = 1f / 60f;
         /// <summary>The host's builders, by scene name, and the build list for SceneManager.</summary>
         public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
         public static readonly List<string> BuildList = new List<string>();

@@ -44,7 +44,6 @@ namespace UnityEngine
             Engine.objects.Add(this);
         }
 
-        public bool activeSelf => active;
         public bool activeInHierarchy =>
             inScene && !destroyed && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 

@@ -35,7 +35,7 @@ namespace UnityEngine
 
     public enum KeyCode { Escape }
 
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 

@@ -1,5 +1,5 @@
-// Replacement for the iTween animation library: MoveBy (with looptype "loop" or "pingPong") and
-// Stop. As in iTween, each tween is a component on the object it moves.
+// Replacement for the iTween animation library: MoveBy (once, or back and forth with looptype
+// "pingPong") and Stop. As in iTween, each tween is a component on the object it moves.
 using System.Collections;
 using UnityEngine;
 
@@ -53,10 +53,6 @@ public class iTween : MonoBehaviour
         {
             progress %= 2f;
             if (progress > 1f) progress = 2f - progress;
-        }
-        else if (loopType == "loop")
-        {
-            progress %= 1f;
         }
         else if (progress >= 1f)
         {
