@@ -97,7 +97,11 @@ public static class Scenes
     static Type Find(string name) =>
         new[] { typeof(login).Assembly, typeof(GameObject).Assembly }.SelectMany(a => a.GetTypes()).First(t => t.Name == name);
 
-    static T Need<T>(GameObject obj) where T : Component, new() => obj.GetComponent<T>() ?? obj.AddComponent<T>();
+    /// <summary>The object's component of that type, added if it has none.</summary>
+    static Component Add(GameObject obj, Type type) => obj.GetComponents<Component>().FirstOrDefault(type.IsInstanceOfType)
+        ?? (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(obj, null);
+
+    static T Need<T>(GameObject obj) where T : Component => (T)Add(obj, typeof(T));
 
     static void Build(string scriptName, string table)
     {
@@ -107,8 +111,6 @@ public static class Scenes
         var prefabs = new List<GameObject>();
         var wiring = new List<(Button button, string call, string arg)>();
         GameObject Get(string name) => made.TryGetValue(name, out GameObject obj) ? obj : made[name] = new GameObject(name);
-        Component Add(GameObject obj, Type type) => obj.GetComponents<Component>().FirstOrDefault(type.IsInstanceOfType)
-            ?? (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(obj, null);
 
         foreach (string item in table.Split(';').Select(s => s.TrimStart()).Where(s => s != string.Empty))
         {

@@ -49,7 +49,7 @@ namespace UnityEngine
             time = frame / 60.0;
             StartPending();
             Physics();
-            foreach (MonoBehaviour behaviour in Live().Where(b => b.started))
+            foreach (MonoBehaviour behaviour in Live<MonoBehaviour>().Where(b => b.started))
                 Send(behaviour, "Update");
             foreach (Coroutine coroutine in coroutines.ToList())
             {
@@ -69,12 +69,13 @@ namespace UnityEngine
             keysUp.Clear();
         }
 
-        static List<MonoBehaviour> Live() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components)
-            .OfType<MonoBehaviour>().Where(b => b.enabled && !b.destroyed).ToList();
+        /// <summary>The enabled, not destroyed behaviours of type T on the scene's active objects.</summary>
+        static List<T> Live<T>() where T : Behaviour => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components)
+            .OfType<T>().Where(b => b.enabled && !b.destroyed).ToList();
 
         static void StartPending()
         {
-            foreach (MonoBehaviour behaviour in Live().Where(b => !b.started))
+            foreach (MonoBehaviour behaviour in Live<MonoBehaviour>().Where(b => !b.started))
             {
                 behaviour.started = true;
                 Send(behaviour, "Start");
@@ -119,8 +120,7 @@ namespace UnityEngine
         /// <summary>Two enabled boxes that begin to overlap send OnTriggerEnter2D to both objects.</summary>
         static void Physics()
         {
-            List<BoxCollider2D> colliders = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components)
-                .OfType<BoxCollider2D>().Where(c => c.enabled && !c.destroyed).ToList();
+            List<BoxCollider2D> colliders = Live<BoxCollider2D>();
             var now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)

@@ -99,11 +99,7 @@ public class JobTests : PlayTest
     {
         Do("load AtmOptions", "click BillsMenu", "click Bill2");
         Assert.True(Shown("bill2"));
-        Do("tap newPin");
-        Type("2500");
-        Do("click Enter", "tap RePin");
-        Type("200");
-        Do("click Enter");
+        FillFields("2500", "200");
         Assert.True(Shown("hint"));
         Do("wait 4.1");
         Assert.True(Shown("slip"));
@@ -116,12 +112,10 @@ public class JobTests : PlayTest
     [Fact]
     public void FundsTransferTakesAccountAndAmountThenPrintsTheSlip()
     {
-        Do("load AtmOptions", "click FundsTransfer", "tap newPin");
-        Type("1234");
-        Do("click Enter", "tap RePin");
-        Type("555");
+        Do("load AtmOptions", "click FundsTransfer");
+        FillFields("1234", "555");
         Assert.Equal("555", Text("pinSterics2"));
-        Do("click Enter", "wait 2.1");
+        Do("wait 2.1");
         Assert.True(Shown("slip"));
         Assert.False(Shown("rateUsBox"));
         Do("click Next");
@@ -152,11 +146,9 @@ public class JobTests : PlayTest
     [Fact]
     public void PinChangeSavesTheNewPinAndUnlocksTheVendingMachine()
     {
-        Do("load AtmOptions", "click PinChange", "tap newPin");
-        Type("4321");
-        Do("click Enter", "tap RePin");
-        Type("4321");
-        Do("click Enter", "click Next");
+        Do("load AtmOptions", "click PinChange");
+        FillFields("4321", "4321");
+        Do("click Next");
         Assert.Equal("Selection", Scene);
         Assert.True(Pressable("DinnerWare"));
 

@@ -54,6 +54,16 @@ public abstract class PlayTest
         Assert.Equal(y, position.y, 2);
     }
 
+    /// <summary>Types the first field, then the second, as the two-field forms take them.</summary>
+    protected void FillFields(string first, string second)
+    {
+        Do("tap newPin");
+        Type(first);
+        Do("click Enter", "tap RePin");
+        Type(second);
+        Do("click Enter");
+    }
+
     /// <summary>Drags the card into the slot and waits for the keypad.</summary>
     protected void InsertCard() => Do("drag atm_card 2.0 -0.3", "wait 2");
 

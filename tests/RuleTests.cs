@@ -132,11 +132,9 @@ public class RuleTests : PlayTest
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         for (int count = 1; count <= 2; count++)
         {
-            Do("load FundsTransfer", "tap newPin");
-            Type("1234");
-            Do("click Enter", "tap RePin");
-            Type("100");
-            Do("click Enter", "wait 2.1");
+            Do("load FundsTransfer");
+            FillFields("1234", "100");
+            Do("wait 2.1");
             Assert.Equal(count == 1, Shown("rateUsBox"));
             Assert.Equal(count != 1, Pressable("Next"));
         }
@@ -145,11 +143,8 @@ public class RuleTests : PlayTest
     [Fact]
     public void PinChangeMismatchShowsTheHintAndSavesNothing()
     {
-        Do("load PinChange", "tap newPin");
-        Type("1234");
-        Do("click Enter", "tap RePin");
-        Type("1243");
-        Do("click Enter");
+        Do("load PinChange");
+        FillFields("1234", "1243");
         Assert.True(Shown("hint"));
         Assert.False(Shown("Next"));
         Assert.Equal("", PlayerPrefs.GetString("pinNumber"));
