@@ -213,6 +213,7 @@ public class fundsController : MonoBehaviour
 			amountField.SetActive (false);
 			accountTxt.SetActive (false);
 			accountField.SetActive (false);
+			enterButton.GetComponent<Button> ().interactable = false;
 			StartCoroutine (wiatForTansection ());
 		}
 	}

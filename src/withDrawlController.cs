@@ -172,6 +172,7 @@ public class withDrawlController : MonoBehaviour {
         {
             AudioScript.instance.playMusic(9);
             slip.SetActive(true);
+            textLid.SetActive(false);
             nextbutton.SetActive(true);
             GameObject.Find("Hit").GetComponent<ParticleSystem>().Play();
             AudioScript.instance.playMusic(8);

@@ -79,6 +79,12 @@ public class JobTests : PlayTest
         Do("click Next");
         Assert.Equal("AtmLogin", Scene);
         Assert.Equal("true", PlayerPrefs.GetString("lvl2"));
+
+        Do("load AtmOptions", "click Withdrawal");
+        Type("300");
+        Do("click Enter", "wait 7");
+        Assert.True(Shown("slip"));
+        Assert.False(Shown("textLid"));
     }
 
     [Fact]
