@@ -214,7 +214,7 @@ public class fundsController : MonoBehaviour
 			accountTxt.SetActive (false);
 			accountField.SetActive (false);
 			enterButton.GetComponent<Button> ().interactable = false;
-			StartCoroutine (wiatForTansection ());
+			StartCoroutine (waitForTransaction ());
 		}
 	}
 
@@ -222,7 +222,7 @@ public class fundsController : MonoBehaviour
 	/// After a 2 s wait, the slip is shown and all PIN state is reset. Both PIN colliders stay
 	/// disabled, so a new entry requires MenueButton or Cancel.
 	/// </summary>
-	IEnumerator wiatForTansection()
+	IEnumerator waitForTransaction()
 	{
 		AudioScript.instance.playMusic(4);
 		yield return new WaitForSeconds (2.0f);

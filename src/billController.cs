@@ -306,8 +306,8 @@ public class billController : MonoBehaviour
 						optionButttons.SetActive (false);
 
 						// On a correct amount the form is hidden and the slip and reset follow in
-						// wiatForTansection.
-						StartCoroutine (wiatForTansection ());
+						// waitForTransaction.
+						StartCoroutine (waitForTransaction ());
 	
 					} else {
 						invalidAmount.SetActive (true);
@@ -328,7 +328,7 @@ public class billController : MonoBehaviour
 						accountField.SetActive (false);
 						optionButttons.SetActive (false);
 
-						StartCoroutine (wiatForTansection ());
+						StartCoroutine (waitForTransaction ());
 	
 					} else {
 						invalidAmount.SetActive (true);
@@ -349,7 +349,7 @@ public class billController : MonoBehaviour
 						accountField.SetActive (false);
 						optionButttons.SetActive (false);
 
-						StartCoroutine (wiatForTansection ());
+						StartCoroutine (waitForTransaction ());
 	
 					} else {
 						invalidAmount.SetActive (true);
@@ -370,7 +370,7 @@ public class billController : MonoBehaviour
 						accountField.SetActive (false);
 						optionButttons.SetActive (false);
 
-						StartCoroutine (wiatForTansection ());
+						StartCoroutine (waitForTransaction ());
 	
 					} else {
 						invalidAmount.SetActive (true);
@@ -387,7 +387,7 @@ public class billController : MonoBehaviour
 	/// <summary>
 	/// Shows the slip after 2 seconds, waits 2 more, then clears both fields back to stage 0.
 	/// </summary>
-	IEnumerator wiatForTansection ()
+	IEnumerator waitForTransaction ()
 	{
 		AudioScript.instance.playMusic (4);
 
