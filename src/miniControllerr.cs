@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Shared by the balance-inquiry scene and another ATM scene. The scene name picks the text and the
+/// Shared by the balance-inquiry and mini-statement scenes. The scene name picks the text and the
 /// level unlocked.
 /// </summary>
 public class miniControllerr : MonoBehaviour

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using UnityEngine;
 
 /// <summary>
-/// Funds-transfer scene. First a 4-digit PIN is entered, then a 3-digit second code, then a
+/// Funds-transfer scene. First a 4-digit account number is entered, then a 3-digit amount, then a
 /// transaction slip is shown.
 /// </summary>
 public class fundsController : MonoBehaviour
