@@ -43,9 +43,9 @@ public class AudioScript : MonoBehaviour
     public AudioClip music;
 	AudioSource brushSource;
 	AudioSource atmInsertSource;
-	AudioSource transectionProcessingSource;
+	AudioSource transactionProcessingSource;
 	AudioSource cowSource;
-	AudioSource traficNoiceSource;
+	AudioSource trafficNoiseSource;
 	AudioSource carHitSource;
     AudioSource celebrationSource;
     AudioSource celebration2Source;
@@ -98,9 +98,9 @@ public class AudioScript : MonoBehaviour
         bgMusicAudioSource = getAudioSource(bgMusic, true, true, 0.4f);
 		brushSource = getAudioSource(brush, true,true,1f);
 		atmInsertSource = getAudioSource(atmInsert, false, false,1f);
-		transectionProcessingSource = getAudioSource(transectionProcessing, false, false,1f);
+		transactionProcessingSource = getAudioSource(transectionProcessing, false, false,1f);
 		cowSource = getAudioSource(cow, false, false,1f);
-		traficNoiceSource = getAudioSource(taficNoice, true, true,0.8f);
+		trafficNoiseSource = getAudioSource(taficNoice, true, true,0.8f);
 		carHitSource = getAudioSource(carHit, false, false,1f);
         // Volume is clamped to 0..1 by Unity, so 2 plays the same as 1.
         celebrationSource = getAudioSource(celebration, false, false, 2f);
@@ -138,57 +138,57 @@ public class AudioScript : MonoBehaviour
 	/// A positive code plays a sound and the same negative code stops it; -111 is the keypad beep,
 	/// 0 the button click, -1 restarts the background music, and unknown codes do nothing.
 	/// </summary>
-	public void playMusic (int animation)
+	public void playMusic (int code)
 	{
         // A separate if rather than part of the chain below, though -111 matches nothing else
         // anyway.
-        if (animation == -111)
+        if (code == -111)
         {
             digitalButtonSource.Play();
         }
-		if (animation == 0) {
+		if (code == 0) {
             buttonClickSource.Play();
 		}
-		else if (animation == -1) {
+		else if (code == -1) {
 			bgMusicAudioSource.Play ();
 		}
-		else if (animation == 2) {
+		else if (code == 2) {
 			brushSource.Play ();
 		}
-		else if (animation == -2) {
+		else if (code == -2) {
 			brushSource.Stop ();
 		}
-		else if (animation == 3) {
+		else if (code == 3) {
 			atmInsertSource.Play ();
 		}
-		else if (animation == -3) {
+		else if (code == -3) {
 			atmInsertSource.Stop ();
 		}
-		else if (animation == 4) {
-			transectionProcessingSource.Play ();
+		else if (code == 4) {
+			transactionProcessingSource.Play ();
 		}
-		else if (animation == -4) {
-			transectionProcessingSource.Stop ();
+		else if (code == -4) {
+			transactionProcessingSource.Stop ();
 		}
-		else if (animation == 5) {
+		else if (code == 5) {
 			cowSource.Play ();
 		}
-		else if (animation == -5) {
+		else if (code == -5) {
 			cowSource.Stop ();
 		}
-		else if (animation == 6) {
-			traficNoiceSource.Play ();
+		else if (code == 6) {
+			trafficNoiseSource.Play ();
 		}
-		else if (animation == -6) {
-			traficNoiceSource.Stop ();
+		else if (code == -6) {
+			trafficNoiseSource.Stop ();
 		}
-		else if (animation == 7) {
+		else if (code == 7) {
 			carHitSource.Play ();
 		}
-		else if (animation == -7) {
+		else if (code == -7) {
 			carHitSource.Stop ();
 		}		
-		else if (animation == 8) {
+		else if (code == 8) {
             print("sound");
             // The flag lets only one celebration start per two seconds; stopSound clears it. Code
             // -8 plays one with no such limit.
@@ -221,7 +221,7 @@ public class AudioScript : MonoBehaviour
                 Invoke("stopSound", 2f);
             }
 		}
-        else if (animation == -8)
+        else if (code == -8)
         {
             int num = Random.Range(0, 5);
             if (num == 0)
@@ -245,145 +245,145 @@ public class AudioScript : MonoBehaviour
                 celebration5Source.Play();
             }
         }
-        else if (animation == 9)
+        else if (code == 9)
         {
             slipSource.Play();
         }
-        else if (animation == -9)
+        else if (code == -9)
         {
             slipSource.Stop();
         }
-		else if (animation == 10) {
+		else if (code == 10) {
 			oilSource.Play ();
 		}
-		else if (animation == -10) {
+		else if (code == -10) {
 			oilSource.Stop ();
 		}
-        else if (animation == 11)
+        else if (code == 11)
         {
             bigCelebrationSource.Play();
         }
-        else if (animation == -11)
+        else if (code == -11)
         {
             bigCelebrationSource.Stop();
         }
-        else if (animation == 12)
+        else if (code == 12)
         {
             microWaveSource.Play();
         }
-        else if (animation == -12)
+        else if (code == -12)
         {
             microWaveSource.Stop();
         }
-        else if (animation == 13)
+        else if (code == 13)
         {
             trashSource.Play();
         }
-        else if (animation == -13)
+        else if (code == -13)
         {
             trashSource.Stop();
         }
-        else if (animation == 14)
+        else if (code == 14)
         {
             waterSource.Play();
         }
-        else if (animation == -14)
+        else if (code == -14)
         {
             waterSource.Stop();
         }
-        else if (animation == 15)
+        else if (code == 15)
         {
             waterShowerSource.Play();
         }
-        else if (animation == -15)
+        else if (code == -15)
         {
             waterShowerSource.Stop();
         }
-        else if (animation == 16)
+        else if (code == 16)
         {
             cowEatingSource.Play();
         }
-        else if (animation == -16)
+        else if (code == -16)
         {
             cowEatingSource.Stop();
         }
-        else if (animation == 17)
+        else if (code == 17)
         {
             milkingSource.Play();
         }
-        else if (animation == -17)
+        else if (code == -17)
         {
             milkingSource.Stop();
         }
-        else if (animation == 18)
+        else if (code == 18)
         {
             coinSource.Play();
         }
-        else if (animation == -18)
+        else if (code == -18)
         {
             coinSource.Stop();
         }
-		else if (animation == 19)
+		else if (code == 19)
 		{
 			penSource.Play();
 		}
-		else if (animation == -19)
+		else if (code == -19)
 		{
 			penSource.Stop();
 		}
-        else if (animation == 20)
+        else if (code == 20)
         {
             kidsSittingSource.Play();
         }
-        else if (animation == -20)
+        else if (code == -20)
         {
             kidsSittingSource.Stop();
         }
-        else if (animation == 21)
+        else if (code == 21)
         {
             busSource.Play();
         }
-        else if (animation == -21)
+        else if (code == -21)
         {
             busSource.Stop();
         }
-        else if (animation == 22)
+        else if (code == 22)
         {
             busBreakSource.Play();
         }
-        else if (animation == -22)
+        else if (code == -22)
         {
             busBreakSource.Stop();
         }
-        else if (animation == 23)
+        else if (code == 23)
         {
             busHitSource.Play();
         }
-        else if (animation == -23)
+        else if (code == -23)
         {
             busHitSource.Stop();
         }
-        else if (animation == 24)
+        else if (code == 24)
         {
             birdSource.Play();
         }
-        else if (animation == -24)
+        else if (code == -24)
         {
             birdSource.Stop();
         }
-        else if (animation == 25)
+        else if (code == 25)
         {
             musicSource.Play();
         }
-        else if (animation == -25)
+        else if (code == -25)
         {
             musicSource.Stop();
-        }else if (animation == 26)
+        }else if (code == 26)
 		{
-			traficNoiceSource.Play();
-		}else if (animation == -26)
+			trafficNoiseSource.Play();
+		}else if (code == -26)
 		{
-			traficNoiceSource.Stop();
+			trafficNoiseSource.Stop();
 		}
 	}
     public void playButtonClickSound()
