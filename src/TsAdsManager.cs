@@ -76,35 +76,26 @@ public class TsAdsManager : MonoBehaviour
     {
 
 
-        string gameId = null;
-
-        gameId = AndroidUnityIDLoc;
         // On platforms where Unity Ads is not supported, initialisation is skipped.
         if(Advertisement.isSupported)
-            Advertisement.Initialize(gameId);
+            Advertisement.Initialize(AndroidUnityIDLoc);
 
 
     }
 
     public void InitializevungleAds()
     {
-        string gameId = null;
-
-        gameId = AndroidvungleIDLoc;
-        Debug.Log("gameidf" + gameId);
-        Vungle.init(gameId);
+        Debug.Log("gameidf" + AndroidvungleIDLoc);
+        Vungle.init(AndroidvungleIDLoc);
 
     }
 
     public static void showvungleAds()
     {
-        string gameId = null;
-
-        gameId = Androidvungleplacement;
-        Debug.Log("gameidP" + gameId);
+        Debug.Log("gameidP" + Androidvungleplacement);
 
         // Plays by placement ID, not by the app ID passed to Vungle.init.
-        Vungle.playAd(gameId);
+        Vungle.playAd(Androidvungleplacement);
 
     }
 
@@ -113,11 +104,6 @@ public class TsAdsManager : MonoBehaviour
 
     public static void ShowUnityAd()
     {
-        string gameId = null;
-
-        gameId = AndroidUnityIDLoc;
-
-
         // If the "video" placement is not ready, nothing is shown and there is no retry.
         if (Advertisement.IsReady("video"))
         {

@@ -84,9 +84,8 @@ public class fastCashController : MonoBehaviour
 		AudioScript.instance.playMusic (9);
 		stopPressing = true;
 		textLid.SetActive (true);
-		string temp = pinTxt.text;
 		// int.Parse throws if the text is empty or not a number, so the pad must supply digits.
-		int value = int.Parse (temp);
+		int value = int.Parse (pinTxt.text);
 		// Splits the amount into hundreds and remainder, e.g. 250 gives prefix 2 and postfix 50.
 		prefix = value / 100;
 		postfix = value - (prefix * 100);
@@ -106,11 +105,10 @@ public class fastCashController : MonoBehaviour
 		// One note every 2 seconds, each drawn above the previous through the shared noteSort
 		// counter.
 		while (prefix > 0) {
-			GameObject tempObj = Instantiate (oneHundred, new Vector3 (-0.76f, -2.63f, 0), Quaternion.identity) as GameObject;
+			GameObject tempObj = Instantiate (oneHundred, new Vector3 (-0.76f, -2.63f, 0), Quaternion.identity);
 			tempObj.GetComponent<SpriteRenderer> ().sortingOrder = StaticVariables.noteSort;
 			StaticVariables.noteSort++;
-			tempObj.transform.DOMove (new Vector3 (-0.76f, -4.65f, 0), 2).OnComplete (() => {
-			});
+			tempObj.transform.DOMove (new Vector3 (-0.76f, -4.65f, 0), 2);
 			yield return new WaitForSeconds (2);
 
 			prefix--;
@@ -133,11 +131,10 @@ public class fastCashController : MonoBehaviour
 	public IEnumerator generate50 ()
 	{
 
-		GameObject tempObj = Instantiate (fifty, new Vector3 (-0.76f, -2.63f, 0), Quaternion.identity) as GameObject;
+		GameObject tempObj = Instantiate (fifty, new Vector3 (-0.76f, -2.63f, 0), Quaternion.identity);
 		tempObj.GetComponent<SpriteRenderer> ().sortingOrder = StaticVariables.noteSort;
 		StaticVariables.noteSort++;
-		tempObj.transform.DOMove (new Vector3 (-0.76f, -4.65f, 0), 2).OnComplete (() => {
-		});
+		tempObj.transform.DOMove (new Vector3 (-0.76f, -4.65f, 0), 2);
 		yield return new WaitForSeconds (2);
 		textLid.SetActive (false);
 		yield return new WaitForSeconds (2);

@@ -92,7 +92,7 @@ public class vendingController : MonoBehaviour
 				hider.SetActive (true);
 				// tempObj is a field, so a second dispense before these tweens finish would
 				// redirect the callbacks to the new copy.
-				tempObj = (GameObject)Instantiate (items [i], items [i].transform.position, items [i].transform.rotation);
+				tempObj = Instantiate (items [i], items [i].transform.position, items [i].transform.rotation);
 				tempObj.GetComponent<SpriteRenderer> ().sortingOrder = 7;
 				tempObj.transform.DOMoveY (-1.15f, 1.0f, false).OnComplete (() => {
 					tempObj.transform.position = new Vector3 (0.49f, -4.23f, 0.0f);
@@ -123,14 +123,14 @@ public class vendingController : MonoBehaviour
 	{
 		if (generateCoin) {
 			generateCoin = false;
-			GameObject tempObj = (GameObject)Instantiate (coin, new Vector3 (2.82f, 3.57f, 0.0f), coin.transform.rotation);
-			tempObj.transform.DOMove (new Vector3 (-2.3f, -3.27f, 0.0f), 1.0f, false).OnComplete (() => {
-				tempObj.transform.DOMove (new Vector3 (-2.41f, -2.4f, 0.0f), 0.5f, false).OnComplete (() => {
-					tempObj.transform.DOScale (0.0f, 1.0f).OnComplete (() => {
+			GameObject insertedCoin = Instantiate (coin, new Vector3 (2.82f, 3.57f, 0.0f), coin.transform.rotation);
+			insertedCoin.transform.DOMove (new Vector3 (-2.3f, -3.27f, 0.0f), 1.0f, false).OnComplete (() => {
+				insertedCoin.transform.DOMove (new Vector3 (-2.41f, -2.4f, 0.0f), 0.5f, false).OnComplete (() => {
+					insertedCoin.transform.DOScale (0.0f, 1.0f).OnComplete (() => {
 						AudioScript.instance.playMusic(-111);
 						moenyCount++;
 						moneyTxt.text = string.Empty + moenyCount;
-						Destroy (tempObj);
+						Destroy (insertedCoin);
 						generateCoin = true;
 						// The hider stays up while a snack is being handled. padStoper is set in
 						// Ok and is never cleared here.

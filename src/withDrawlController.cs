@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// Reads an amount and checks it. It then dispenses animated 100 notes, then at most one 50.
 /// </summary>
 public class withDrawlController : MonoBehaviour {
-    public UnityEngine.UI.Text pinTxt;
+    public Text pinTxt;
     public GameObject padButton;
     public GameObject hint;
     public GameObject oneHundred;
