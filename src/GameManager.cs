@@ -81,7 +81,7 @@ public class GameManager
 	/// Rate-prompt counter. fundsController loads it from PlayerPrefs "rateUsCheck" and writes it
 	/// back after each increment.
 	/// </summary>
-	public int currentaddnumber=0;
+	public int rateUsCount=0;
 
     /// <summary>
     /// The private constructor forces all access through Instance.

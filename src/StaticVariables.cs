@@ -8,7 +8,7 @@ public class StaticVariables{
 	public static int passwordNumber;
 	public static bool showPad;
 	public static int billNumber;
-    public static bool txt2;
+    public static bool accountAccepted;
     /// <summary>
     /// Only passwordNumber and showPad are reset; the other fields keep their values.
     /// </summary>

@@ -8,7 +8,7 @@ public class atm_pin_drag : MonoBehaviour
 {
     private Vector3 screenPoint;
     private Vector3 offset;
-    public Vector3 MousePosition;
+    public Vector3 RestPosition;
     public Transform PositionForArrow;
     public int Sort;
     public event System.Action ActionDownEvent;
@@ -23,7 +23,7 @@ public class atm_pin_drag : MonoBehaviour
         Sort = GetComponent<SpriteRenderer>().sortingOrder;
         // The resting position is captured once here, so every release returns the card to this
         // point.
-        MousePosition = transform.position;
+        RestPosition = transform.position;
         downArrow(PositionForArrow.transform.position.x, PositionForArrow.transform.position.y + .5f);
     }
 
@@ -65,7 +65,7 @@ public class atm_pin_drag : MonoBehaviour
             ActionUpEvent();
         }
         gameObject.GetComponent<SpriteRenderer>().sortingOrder = Sort;
-        gameObject.transform.position = MousePosition;
+        gameObject.transform.position = RestPosition;
         downArrow(PositionForArrow.transform.position.x, PositionForArrow.transform.position.y + .5f);
     }
 

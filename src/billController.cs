@@ -180,7 +180,7 @@ public class billController : MonoBehaviour
 		AudioScript.instance.playMusic (-111);
 		invalidAmount.SetActive (false);
 		invalidAccountNumber.SetActive (false);
-		StaticVariables.txt2 = false;
+		StaticVariables.accountAccepted = false;
 		pinTxt.text = string.Empty;
 		numberOfClicks = 0;
 		padButton.SetActive (false);
@@ -226,7 +226,7 @@ public class billController : MonoBehaviour
 						ArrayOfPadButtons [i].GetComponent<Button> ().interactable = true;
 					}
 					enterButton.GetComponent<Button> ().interactable = false;
-					StaticVariables.txt2 = true;
+					StaticVariables.accountAccepted = true;
 		
 				} else {
 					invalidAccountNumber.SetActive (true);
@@ -244,7 +244,7 @@ public class billController : MonoBehaviour
 						ArrayOfPadButtons [i].GetComponent<Button> ().interactable = true;
 					}
 					enterButton.GetComponent<Button> ().interactable = false;
-					StaticVariables.txt2 = true;
+					StaticVariables.accountAccepted = true;
 
 				} else {
 					invalidAccountNumber.SetActive (true);
@@ -262,7 +262,7 @@ public class billController : MonoBehaviour
 						ArrayOfPadButtons [i].GetComponent<Button> ().interactable = true;
 					}
 					enterButton.GetComponent<Button> ().interactable = false;
-					StaticVariables.txt2 = true;
+					StaticVariables.accountAccepted = true;
 
 				} else {
 					invalidAccountNumber.SetActive (true);
@@ -280,15 +280,15 @@ public class billController : MonoBehaviour
 						ArrayOfPadButtons [i].GetComponent<Button> ().interactable = true;
 					}
 					enterButton.GetComponent<Button> ().interactable = false;
-					StaticVariables.txt2 = true;
+					StaticVariables.accountAccepted = true;
 
 				} else {
 					invalidAccountNumber.SetActive (true);
 				}
 			}
 		} else {
-			// The amount is checked only after txt2 has been set by a correct account number.
-			if (StaticVariables.txt2 == true) {
+			// The amount is checked only once a correct account number has set accountAccepted.
+			if (StaticVariables.accountAccepted == true) {
 				if (StaticVariables.billNumber == 0) {
 					if (pinTxt2.text == "100") {
 						print (pinTxt.text);

@@ -48,7 +48,7 @@ public class fundsController : MonoBehaviour
 
 		// The rate-prompt counter is restored from PlayerPrefs so that it alternates across
 		// sessions.
-		GameManager.Instance.currentaddnumber = PlayerPrefs.GetInt ("rateUsCheck");
+		GameManager.Instance.rateUsCount = PlayerPrefs.GetInt ("rateUsCheck");
 	}
 
 	void Update()
@@ -293,8 +293,8 @@ public class fundsController : MonoBehaviour
 	/// </summary>
 	private void showRateUs()
 	{
-		GameManager.Instance.currentaddnumber++;
-		PlayerPrefs.SetInt ("rateUsCheck", GameManager.Instance.currentaddnumber);
+		GameManager.Instance.rateUsCount++;
+		PlayerPrefs.SetInt ("rateUsCheck", GameManager.Instance.rateUsCount);
 		if (Application.internetReachability == NetworkReachability.NotReachable)
 		{
 			Debug.Log ("Error. Check internet connection!");
@@ -306,7 +306,7 @@ public class fundsController : MonoBehaviour
 		{
 			if (PlayerPrefs.GetInt ("rateUsCheck") % 2 != 0) {
 
-				print(GameManager.Instance.currentaddnumber);
+				print(GameManager.Instance.rateUsCount);
 				nextButton.GetComponent<Button> ().interactable = false;
 				rateUsBox.SetActive (true);
 			} else {

@@ -19,7 +19,7 @@ public abstract class PlayTest
         PlayerPrefs.DeleteAll();
         StaticVariables.ResetAll();
         StaticVariables.billNumber = 0;
-        StaticVariables.txt2 = false;
+        StaticVariables.accountAccepted = false;
         StaticVariables.noteSort = 3;
         TsAdsManager.FirstTimeFlag = false;
         Application.internetReachability = NetworkReachability.NotReachable;
